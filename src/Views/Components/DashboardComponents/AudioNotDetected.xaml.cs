@@ -1,6 +1,5 @@
 using Rg.Plugins.Popup.Services;
 using Translation.ViewModels.Components.DashboardComponents;
-using Translation.ViewModels.Components.Player;
 using Translation.Views.Components.Player;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

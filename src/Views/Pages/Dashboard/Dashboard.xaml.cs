@@ -8,13 +8,17 @@ namespace Translation.Views.Pages.Dashboard
 {
     public partial class Dashboard : ContentView
     {
-        ZoomListView listview;
-
         /// <summary>
         /// One template per speaker, created once per Dashboard.
         /// </summary>
         private readonly DataTemplate speaker1Template = new DataTemplate(typeof(Speaker1));
         private readonly DataTemplate speaker2Template = new DataTemplate(typeof(Speaker2));
+
+        public Dashboard()
+        {
+            __InitComponentRuntime();
+            listview.ItemTemplate = new SpeakerTemplateSelector(speaker1Template, speaker2Template);
+        }
 
         private void __InitComponentRuntime()
         {

@@ -12,6 +12,7 @@ namespace Translation.Views.Pages.Settings
         /// </summary>
         public Settings()
         {
+            // Builds the markup layout; named elements stay null until this runs.
             InitializeComponent();
         }
     }

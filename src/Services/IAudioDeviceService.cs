@@ -1,0 +1,9 @@
+using Translation.Models;
+
+namespace Translation.Services
+{
+    public interface IAudioDeviceService
+    {
+        AudioDevice GetSelectedDevice();
+    }
+}

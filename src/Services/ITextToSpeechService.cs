@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace Translation.Services
+{
+    public interface ITextToSpeechService
+    {
+        Task SpeakAsync(string text, string language);
+    }
+}

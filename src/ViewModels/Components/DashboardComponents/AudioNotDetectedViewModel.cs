@@ -1,0 +1,52 @@
+using System;
+using System.Windows.Input;
+using Rg.Plugins.Popup.Services;
+using Xamarin.Forms;
+
+namespace Translation.ViewModels.Components.DashboardComponents
+{
+    /// <summary>
+    /// Counts down the seconds before a silent session stops; Continue Session keeps it going.
+    /// </summary>
+    public class AudioNotDetectedViewModel : BaseViewModel
+    {
+        private readonly Action stopSession;
+        private int timeCounter;
+        private bool answered;
+
+        public AudioNotDetectedViewModel(TimeSpan countdown, Action continueSession, Action stopSession)
+        {
+            this.stopSession = stopSession;
+            timeCounter = (int)Math.Ceiling(countdown.TotalSeconds);
+            ContinueTranslatingCommand = new Command(async () =>
+            {
+                answered = true;
+                await PopupNavigation.Instance.PopAsync();
+                continueSession();
+            });
+        }
+
+        public int TimeCounter
+        {
+            get => timeCounter;
+            set => SetProperty(ref timeCounter, value);
+        }
+
+        public ICommand ContinueTranslatingCommand { get; }
+
+        public void Start()
+        {
+            Device.StartTimer(TimeSpan.FromSeconds(1), () =>
+            {
+                if (answered)
+                    return false;
+                TimeCounter--;
+                if (TimeCounter > 0)
+                    return true;
+                PopupNavigation.Instance.PopAsync();
+                stopSession();
+                return false;
+            });
+        }
+    }
+}

@@ -1,6 +1,9 @@
 using System;
 using System.IO;
 using Host;
+using Translation.Data.Service.ServiceLayer.Interfaces;
+using Translation.Models;
+using Xamarin.Forms;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -28,6 +31,24 @@ namespace Translation.Tests
         public Phone Start() => Phone = new Phone(Folder, UpdateFile);
 
         public string Screen => Phone.Screen();
+
+        public IDataService Store => DependencyService.Get<IDataService>();
+
+        /// <summary>Starts the app signed in as Alice; with a remembered setup, English to French.</summary>
+        public Phone StartSignedIn(bool rememberSetup = true)
+        {
+            Start();
+            Store.Data.WelcomeSeen = true;
+            Store.Data.Account = new Account { Name = "Alice" };
+            if (rememberSetup)
+            {
+                Store.Data.LanguageOne = "en-US";
+                Store.Data.LanguageTwo = "fr-FR";
+                Store.Data.RememberSetup = true;
+            }
+            Store.Save();
+            return Start();
+        }
 
         /// <summary>Draws the screen, then taps the first element whose text holds the given words.</summary>
         public void Tap(string words, string command = "tap") => Phone.Do($"{command} {Number(words)}");

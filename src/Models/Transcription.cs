@@ -21,7 +21,10 @@ namespace Translation.Models
         public string ToLanguage { get; set; }
         public string SentimentEmoji { get; set; }
 
+        [JsonIgnore]
         public string Person => $"Speaker {Speaker}";
+
+        [JsonIgnore]
         public string DateString => Time.ToString("dd MMM yyyy HH:mm:ss");
 
         [JsonIgnore]

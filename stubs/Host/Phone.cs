@@ -269,6 +269,10 @@ namespace Host
                 case DatePicker picker:
                     AddTouchable(text, picker, $"date: {picker.Date:yyyy-MM-dd} ({picker.MinimumDate:yyyy-MM-dd} to {picker.MaximumDate:yyyy-MM-dd})");
                     return;
+                case Image image:
+                    if (image.Source is FileImageSource file && !string.IsNullOrEmpty(file.File))
+                        text.AppendLine($"<{file.File}>");
+                    return;
                 case ActivityIndicator busy:
                     if (busy.IsRunning)
                         text.AppendLine("(busy...)");
@@ -321,6 +325,8 @@ namespace Host
                 return Enumerable.Empty<string>();
             if (element is Label label)
                 return new[] { LabelText(label) }.Where(t => t.Length > 0);
+            if (element is Image image && image.Source is FileImageSource file)
+                return new[] { $"<{file.File}>" };
             return ((IElementController)element).LogicalChildren.SelectMany(Texts);
         }
 

@@ -1,8 +1,12 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using Host;
 using Translation.Data.Service.ServiceLayer.Interfaces;
 using Translation.Models;
+using Translation.ViewModels;
+using Translation.Views.Pages.Dashboard;
 using Xamarin.Forms;
 using Xunit;
 
@@ -50,18 +54,33 @@ namespace Translation.Tests
             return Start();
         }
 
+        public DashboardViewModel Dashboard => (DashboardViewModel)DashboardView.BindingContext;
+
+        public Dashboard DashboardView => (Dashboard)((ContentPage)((TabbedPage)Application.Current.MainPage).Children[0]).Content;
+
+        /// <summary>Signed in, starts translating English and French and says one line in each.</summary>
+        public void Converse()
+        {
+            StartSignedIn();
+            Tap("Start");
+            Phone.Do("say en-US Good morning");
+            Phone.Do("say fr-FR Bonjour");
+        }
+
         /// <summary>Draws the screen, then taps the first element whose text holds the given words.</summary>
         public void Tap(string words, string command = "tap") => Phone.Do($"{command} {Number(words)}");
 
+        /// <summary>The number of the element whose text is the given words, else the first that holds them.</summary>
         public int Number(string words)
         {
-            foreach (var line in Screen.Split('\n'))
-            {
-                var end = line.IndexOf(']');
-                if (line.StartsWith("[") && line.Contains(words))
-                    return int.Parse(line.Substring(1, end - 1));
-            }
-            throw new InvalidOperationException($"nothing to touch holds \"{words}\" on:\n{Screen}");
+            var touchables = Regex.Matches(Screen, @"^\[(\d+)\] (.*?)\r?$", RegexOptions.Multiline)
+                .Select(m => (Number: int.Parse(m.Groups[1].Value), Text: m.Groups[2].Value)).ToList();
+            var found = touchables.FirstOrDefault(t => t.Text == words);
+            if (found.Number == 0)
+                found = touchables.FirstOrDefault(t => t.Text.Contains(words));
+            if (found.Number == 0)
+                throw new InvalidOperationException($"nothing to touch holds \"{words}\" on:\n{Screen}");
+            return found.Number;
         }
 
         public void Dispose() => Directory.Delete(Folder, true);

@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
 using Translation.Views.Pages.Auth;
 using Xamarin.Forms;
 using Xunit;
@@ -11,10 +14,14 @@ namespace Translation.Tests
         {
             using var run = new AppRun();
             run.Start();
-            run.Phone.Do("wait 1.5");
-            Assert.Contains("(slide 2 of 3)", run.Screen);
-            run.Phone.Do("wait 1.5");
-            Assert.Contains("(slide 1 of 3)", run.Screen);
+            var slides = new List<string>();
+            for (var i = 0; i < 15; i++)
+            {
+                run.Phone.Do("wait 0.2");
+                slides.Add(Regex.Match(run.Screen, @"slide \d").Value);
+            }
+            Assert.Contains("slide 2", slides);
+            Assert.Equal("slide 1", slides.Last());
 
             run.Tap("Next");
             run.Tap("Next");

@@ -70,6 +70,9 @@ namespace Translation.Tests
         /// <summary>Draws the screen, then taps the first element whose text holds the given words.</summary>
         public void Tap(string words, string command = "tap") => Phone.Do($"{command} {Number(words)}");
 
+        /// <summary>Draws the screen, then types or picks the value into the first element whose text holds the words.</summary>
+        public void Enter(string words, string value, string command = "type") => Phone.Do($"{command} {Number(words)} {value}");
+
         /// <summary>The number of the element whose text is the given words, else the first that holds them.</summary>
         public int Number(string words)
         {

@@ -30,7 +30,7 @@ namespace Translation.ViewModels
         }
 
         public string Title => ReleaseNotesVisible ? "What's New" : "Update Available";
-        public string Description1 => "A new version of the app is ready.";
+        public string Description1 => ReleaseNotesVisible ? $"You have version {AppInfo.VersionString}." : "A new version of the app is ready.";
         public string Description2 => "Update now to get the latest features and fixes.";
 
         public bool ReleaseNotesVisible
@@ -40,6 +40,7 @@ namespace Translation.ViewModels
             {
                 SetProperty(ref releaseNotesVisible, value);
                 OnPropertyChanged(nameof(Title));
+                OnPropertyChanged(nameof(Description1));
             }
         }
 

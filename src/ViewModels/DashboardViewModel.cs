@@ -22,6 +22,9 @@ namespace Translation.ViewModels
     /// </summary>
     public class DashboardViewModel : BaseViewModel
     {
+        public const string LanguageOneMessage = "LanguageOneSelected";
+        public const string LanguageTwoMessage = "LanguageTwoSelected";
+
         private readonly IDataService dataService;
         private readonly ISpeechService speechService;
         private readonly ITranslationService translationService;
@@ -41,7 +44,7 @@ namespace Translation.ViewModels
             this.sentimentService = sentimentService;
             languageOne = LanguageCatalog.FindOrDefault(dataService.Data.LanguageOne);
             languageTwo = LanguageCatalog.Find(dataService.Data.LanguageTwo);
-            filter = new SearchFilterViewModel(dataService, ListTranscriptions);
+            filter = new SearchFilterViewModel(dataService);
             ListTranscriptions(s => true);
 
             StartStopCommand = new Command(() =>
@@ -53,9 +56,9 @@ namespace Translation.ViewModels
             });
             QuickStartCommand = new Command(async () => await PopupNavigation.Instance.PushAsync(new QuickStart()));
             ChangeLanguageOneCommand = new Command(async () => await PopupNavigation.Instance.PushAsync(
-                new LanguagesPopup { BindingContext = new LanguagesViewModel(dataService, language => LanguageOne = language) }));
+                new LanguagesPopup { BindingContext = new LanguagesViewModel(dataService, LanguageOneMessage) }));
             ChangeLanguageTwoCommand = new Command(async () => await PopupNavigation.Instance.PushAsync(
-                new LanguagesPopup { BindingContext = new LanguagesViewModel(dataService, language => LanguageTwo = language) }));
+                new LanguagesPopup { BindingContext = new LanguagesViewModel(dataService, LanguageTwoMessage) }));
             FilterCommand = new Command(async () => await PopupNavigation.Instance.PushAsync(new SearchFilterPopup { BindingContext = filter }));
             ExportCommand = new Command(async () => await PopupNavigation.Instance.PushAsync(
                 new ExportPopup { BindingContext = new ExportViewModel(Transcriptions.ToList()) }));
@@ -68,11 +71,21 @@ namespace Translation.ViewModels
                 if (!IsTranslating)
                     Start();
             });
+            MessagingCenter.Subscribe<LanguagesViewModel, Language>(this, LanguageOneMessage, (sender, language) => LanguageOne = language);
+            MessagingCenter.Subscribe<LanguagesViewModel, Language>(this, LanguageTwoMessage, (sender, language) => LanguageTwo = language);
+            MessagingCenter.Subscribe<SearchFilterViewModel, Func<Session, bool>>(this, SearchFilterViewModel.FilterMessage, (sender, shown) => ListTranscriptions(shown));
+            MessagingCenter.Subscribe<AudioNotDetectedViewModel, bool>(this, AudioNotDetectedViewModel.AnsweredMessage, (sender, goesOn) =>
+            {
+                if (goesOn)
+                    WatchSilence();
+                else
+                    Stop();
+            });
+            // Signed out, this Dashboard is gone: it stops, and the next one's Quick Start must not start it again.
             MessagingCenter.Subscribe<HelpViewModel>(this, HelpViewModel.SignedOutMessage, sender =>
             {
                 Stop();
                 MessagingCenter.Unsubscribe<QuickStartViewModel, Language[]>(this, QuickStartViewModel.StartTranslationMessage);
-                MessagingCenter.Unsubscribe<HelpViewModel>(this, HelpViewModel.SignedOutMessage);
             });
         }
 
@@ -174,7 +187,7 @@ namespace Translation.ViewModels
             {
                 if (watch == silenceWatch && IsTranslating)
                 {
-                    var countdown = new AudioNotDetectedViewModel(CountdownTime, WatchSilence, Stop);
+                    var countdown = new AudioNotDetectedViewModel(CountdownTime);
                     PopupNavigation.Instance.PushAsync(new AudioNotDetected { BindingContext = countdown });
                     countdown.Start();
                 }

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
@@ -22,7 +21,8 @@ namespace Translation.ViewModels
         private List<Language> languages;
         private string languageSearchText;
 
-        public LanguagesViewModel(IDataService dataService, Action<Language> setLanguage)
+        /// <param name="selectedMessage">The message that carries the chosen language to the side it is for.</param>
+        public LanguagesViewModel(IDataService dataService, string selectedMessage)
         {
             languages = allLanguages;
             RecentLanguages = dataService.Data.RecentLanguages
@@ -35,7 +35,7 @@ namespace Translation.ViewModels
                 if (recent.Count > RecentCount)
                     recent.RemoveRange(RecentCount, recent.Count - RecentCount);
                 dataService.Save();
-                setLanguage(language);
+                MessagingCenter.Send(this, selectedMessage, language);
                 await PopupNavigation.Instance.PopAsync();
             });
             CloseLanguagesPopupCommand = new Command(async () => await PopupNavigation.Instance.PopAsync());

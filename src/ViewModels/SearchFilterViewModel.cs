@@ -15,24 +15,26 @@ namespace Translation.ViewModels
     /// </summary>
     public class SearchFilterViewModel : BaseViewModel
     {
+        public const string FilterMessage = "FilterSessions";
+
         private readonly IDataService dataService;
         private DateTime selectedStartDate;
         private DateTime selectedEndDate;
         private string searchText;
 
-        public SearchFilterViewModel(IDataService dataService, Action<Func<Session, bool>> listSessions)
+        public SearchFilterViewModel(IDataService dataService)
         {
             this.dataService = dataService;
             Reset();
             ApplyFilterCommand = new Command(async () =>
             {
-                listSessions(Matches);
+                MessagingCenter.Send(this, FilterMessage, (Func<Session, bool>)Matches);
                 await PopupNavigation.Instance.PopAsync();
             });
             ClearFilterCommand = new Command(async () =>
             {
                 Reset();
-                listSessions(session => true);
+                MessagingCenter.Send(this, FilterMessage, (Func<Session, bool>)(session => true));
                 await PopupNavigation.Instance.PopAsync();
             });
         }

@@ -58,10 +58,16 @@ namespace Translation.Tests
 
         public Dashboard DashboardView => (Dashboard)((ContentPage)((TabbedPage)Application.Current.MainPage).Children[0]).Content;
 
-        /// <summary>Signed in, starts translating English and French and says one line in each.</summary>
+        /// <summary>Signed in with English and French remembered, talks.</summary>
         public void Converse()
         {
             StartSignedIn();
+            Talk();
+        }
+
+        /// <summary>Starts translating and says one line in English and one in French.</summary>
+        public void Talk()
+        {
             Tap("Start");
             Phone.Do("say en-US Good morning");
             Phone.Do("say fr-FR Bonjour");

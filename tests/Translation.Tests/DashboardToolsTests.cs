@@ -122,9 +122,7 @@ namespace Translation.Tests
             Assert.DoesNotContain("Export to Excel", run.Screen);
             run.Phone.Do("back");
 
-            run.Tap("Start");
-            run.Phone.Do("say en-US Good morning");
-            run.Phone.Do("say fr-FR Bonjour");
+            run.Talk();
             run.Tap("Export");
             run.Tap("Copy All");
             var lines = Clipboard.GetTextAsync().Result.Split(Environment.NewLine);
@@ -151,9 +149,7 @@ namespace Translation.Tests
             Assert.Contains("[web page] Nothing to read yet", run.Screen);
             run.Tap("[x]");
 
-            run.Tap("Start");
-            run.Phone.Do("say en-US Good morning");
-            run.Phone.Do("say fr-FR Bonjour");
+            run.Talk();
             run.Tap("Immersive Reader");
             Assert.IsType<ImmersiveReader>(run.Phone.ShownPage);
             Assert.Contains("[web page] Session 1 [fr-FR] Good morning [en-US] Bonjour", run.Screen);

@@ -10,19 +10,20 @@ namespace Translation.ViewModels.Components.DashboardComponents
     /// </summary>
     public class AudioNotDetectedViewModel : BaseViewModel
     {
-        private readonly Action stopSession;
+        /// <summary>Sent with true when the session goes on, with false when it stops.</summary>
+        public const string AnsweredMessage = "AudioNotDetectedAnswered";
+
         private int timeCounter;
         private bool answered;
 
-        public AudioNotDetectedViewModel(TimeSpan countdown, Action continueSession, Action stopSession)
+        public AudioNotDetectedViewModel(TimeSpan countdown)
         {
-            this.stopSession = stopSession;
             timeCounter = (int)Math.Ceiling(countdown.TotalSeconds);
             ContinueTranslatingCommand = new Command(async () =>
             {
                 answered = true;
                 await PopupNavigation.Instance.PopAsync();
-                continueSession();
+                MessagingCenter.Send(this, AnsweredMessage, true);
             });
         }
 
@@ -44,7 +45,7 @@ namespace Translation.ViewModels.Components.DashboardComponents
                 if (TimeCounter > 0)
                     return true;
                 PopupNavigation.Instance.PopAsync();
-                stopSession();
+                MessagingCenter.Send(this, AnsweredMessage, false);
                 return false;
             });
         }

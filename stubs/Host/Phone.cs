@@ -281,7 +281,10 @@ namespace Host
                     text.AppendLine("[web page] " + PageText(web.Source));
                     return;
                 case ListView list:
-                    RenderRows(list, list.ItemsSource, list.ItemTemplate, (item, row, index) => list.NotifyRowTapped(index, (Cell)row), text);
+                    var firstRow = RenderRows(list, list.ItemsSource, list.ItemTemplate, (item, row, index) => list.NotifyRowTapped(index, (Cell)row), text);
+                    var firstLabel = firstRow == null ? null : FirstLabel(firstRow);
+                    if (firstLabel != null)
+                        text.AppendLine($"(text size {firstLabel.FontSize})");
                     return;
                 case CarouselView carousel:
                     var slides = carousel.ItemsSource?.Cast<object>().ToList() ?? new List<object>();
@@ -298,8 +301,9 @@ namespace Host
         }
 
         /// <summary>Builds each item's row from the list's template; a row with nothing touchable inside is touched whole.</summary>
-        private void RenderRows(Element list, IEnumerable items, DataTemplate template, Action<object, Element, int> tap, StringBuilder text)
+        private Element RenderRows(Element list, IEnumerable items, DataTemplate template, Action<object, Element, int> tap, StringBuilder text)
         {
+            Element first = null;
             var index = 0;
             foreach (var item in items ?? new object[0])
             {
@@ -307,6 +311,7 @@ namespace Host
                 var row = (Element)chosen.CreateContent();
                 row.BindingContext = item;
                 row.Parent = list;
+                first = first ?? row;
                 var before = touchables.Count;
                 var rowText = new StringBuilder();
                 Render(row, rowText);
@@ -317,7 +322,11 @@ namespace Host
                 else
                     text.Append(rowText);
             }
+            return first;
         }
+
+        private static Label FirstLabel(Element element) =>
+            element as Label ?? ((IElementController)element).LogicalChildren.Select(FirstLabel).FirstOrDefault(label => label != null);
 
         private static IEnumerable<string> Texts(Element element)
         {

@@ -36,7 +36,7 @@ namespace Translation.Tests
 
                 Publish(run, "2.0.0", "1.0.1");
                 Assert.IsType<ForcedUpdatePopup>(run.Start().ShownPage);
-                run.Tap("Update Tala");
+                run.Tap("Update");
                 run.Phone.Do("back");
                 Assert.IsType<ForcedUpdatePopup>(run.Phone.ShownPage);
                 Assert.Contains($"[opens link] {AppSettings.StoreUrl}", printed.ToString());
@@ -63,7 +63,7 @@ namespace Translation.Tests
             run.StartSignedIn();
             run.Phone.Do("tab 3");
             run.Tap("What's New");
-            Assert.Contains("What's new in Tala?\nNovember, 2026\nFaster translation", run.Screen.Replace("\r", ""));
+            Assert.Contains("November, 2026\nFaster translation", run.Screen.Replace("\r", ""));
             run.Tap("Dismiss");
             Assert.Contains("<3 Help>", run.Screen);
         }

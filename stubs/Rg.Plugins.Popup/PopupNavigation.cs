@@ -34,11 +34,5 @@ namespace Rg.Plugins.Popup.Services
             popupStack.Clear();
             return Task.CompletedTask;
         }
-
-        public Task RemovePageAsync(PopupPage page, bool animate = true)
-        {
-            popupStack.Remove(page);
-            return Task.CompletedTask;
-        }
     }
 }

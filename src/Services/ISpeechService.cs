@@ -12,7 +12,7 @@ namespace Translation.Services
         /// <summary>Listens for one utterance in any language and tells its language.</summary>
         Task<Utterance> RecognizeOnceAsync();
 
-        /// <summary>Listens until stopped, handing on each utterance heard in the given languages.</summary>
+        /// <summary>Listens until stopped for the given languages, handing on each utterance with the language it was heard in.</summary>
         void StartContinuousRecognition(string[] languages, Action<Utterance> recognized);
 
         void StopContinuousRecognition();

@@ -46,10 +46,7 @@ namespace Translation.ViewModels
         {
             Countries = string.IsNullOrWhiteSpace(text)
                 ? allCountries
-                : allCountries.Where(c => Contains(c.CountryName, text) || Contains(c.CountryNativeName, text)).ToList();
+                : allCountries.Where(c => LanguageCatalog.NameHolds(c.CountryName, text) || LanguageCatalog.NameHolds(c.CountryNativeName, text)).ToList();
         }
-
-        public static bool Contains(string name, string text) =>
-            name != null && name.IndexOf(text.Trim(), System.StringComparison.OrdinalIgnoreCase) >= 0;
     }
 }

@@ -57,10 +57,8 @@ namespace Translation.ViewModels
                 SetProperty(ref languageSearchText, value);
                 Languages = string.IsNullOrWhiteSpace(value)
                     ? allLanguages
-                    : allLanguages.Where(l => AutoDetectionFlagsViewModel.Contains(l.DisplayName, value)
-                        || AutoDetectionFlagsViewModel.Contains(l.EnglishName, value)
-                        || AutoDetectionFlagsViewModel.Contains(l.CountryName, value)
-                        || AutoDetectionFlagsViewModel.Contains(l.CountryNativeName, value)).ToList();
+                    : allLanguages.Where(l => new[] { l.DisplayName, l.EnglishName, l.CountryName, l.CountryNativeName }
+                        .Any(name => LanguageCatalog.NameHolds(name, value))).ToList();
             }
         }
 

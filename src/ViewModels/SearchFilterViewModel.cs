@@ -92,7 +92,7 @@ namespace Translation.ViewModels
                 return true;
             var names = new[] { LanguageCatalog.Find(session.LanguageOne), LanguageCatalog.Find(session.LanguageTwo) }
                 .Where(l => l != null).SelectMany(l => new[] { l.DisplayName, l.EnglishName });
-            return names.Concat(new[] { session.Name }).Any(name => AutoDetectionFlagsViewModel.Contains(name, SearchText));
+            return names.Concat(new[] { session.Name }).Any(name => LanguageCatalog.NameHolds(name, SearchText));
         }
     }
 }

@@ -39,6 +39,10 @@ namespace Translation.Models.Languages
         /// <summary>The language with this code (e.g. fr-FR), or null.</summary>
         public static Language Find(string code) => LoadLanguages().FirstOrDefault(l => l.Code == code);
 
+        /// <summary>Whether a name holds the searched text, in any case.</summary>
+        public static bool NameHolds(string name, string text) =>
+            name != null && name.IndexOf(text.Trim(), System.StringComparison.OrdinalIgnoreCase) >= 0;
+
         /// <summary>The language with this code, else the device culture's, else English.</summary>
         public static Language FindOrDefault(string code) =>
             Find(code) ?? Find(CultureInfo.CurrentUICulture.Name) ?? Find(English);

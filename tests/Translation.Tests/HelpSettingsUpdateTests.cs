@@ -69,6 +69,34 @@ namespace Translation.Tests
         }
 
         [Fact]
+        public void HelpEntriesShowAboutOpenTheirLinksAndComposeFeedback()
+        {
+            using var run = new AppRun();
+            var printed = new StringWriter();
+            var console = Console.Out;
+            Console.SetOut(printed);
+            try
+            {
+                run.StartSignedIn();
+                run.Phone.Do("tab 3");
+                run.Tap("About");
+                Assert.Contains($"{Xamarin.Essentials.AppInfo.Name}\nVersion 1.0.0", run.Screen.Replace("\r", ""));
+                run.Tap("OK");
+                run.Tap("Terms of Use");
+                run.Tap("Reseller Information");
+                run.Tap("Send Feedback");
+                var output = printed.ToString();
+                Assert.Contains($"[opens link] {AppSettings.TermsOfUseUrl}", output);
+                Assert.Contains($"[opens link] {AppSettings.ResellerInfoUrl}", output);
+                Assert.Contains($"[composes e-mail] to {AppSettings.SupportEmail}", output);
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+        }
+
+        [Fact]
         public void SignOutForgetsTheAccountAndShowsTheLoginPage()
         {
             using var run = new AppRun();

@@ -1,12 +1,13 @@
-namespace Translation.Styles {
-    using global::Xamarin.Forms;
-    using global::Xamarin.Forms.Xaml;
-    
-    
-    [global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
-    public partial class LightTheme : global::Xamarin.Forms.ResourceDictionary {
-        
-        public LightTheme() {
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Translation.Styles
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class LightTheme : ResourceDictionary
+    {
+        public LightTheme()
+        {
             // Without this call none of the XAML colours or merged Global styles exist.
             this.InitializeComponent();
         }

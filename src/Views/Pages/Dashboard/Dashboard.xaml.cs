@@ -22,9 +22,9 @@ namespace Translation.Views.Pages.Dashboard
 
         private void __InitComponentRuntime()
         {
-            global::Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(global::Translation.Views.Pages.Dashboard.Dashboard));
+            this.LoadFromXaml(typeof(Dashboard));
             // Must follow LoadFromXaml: the named element only exists once the XAML is loaded.
-            listview = this.FindByName<global::Translation.CustomControls.ZoomListView>("listview");
+            listview = this.FindByName<ZoomListView>("listview");
         }
     }
 }
